@@ -91,7 +91,7 @@ public class OkaneManager : MonoBehaviour
             if(timeCount >= OkaneInterval){
                 //落とすお金の場所を指定する
                 Vector3 randomPos = new Vector3(Random.Range(-60.0f,60.0f), 70.0f, 0.0f);
-                OkaneSyu = Random.Range(1,6);
+                OkaneSyu = Random.Range(0,6);
                 Instantiate(okanes[OkaneSyu], randomPos, Quaternion.identity);
                 
                 //カウントダウンの変数を初期化しないと止まらない
