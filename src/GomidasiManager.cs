@@ -123,7 +123,7 @@ public class GomidasiManager : MonoBehaviour
             switch (Gomi)
             {
                 case FIRE:
-                    GomiPicture = Random.Range(0, 3);
+                    GomiPicture = Random.Range(0, 4);
                     Picture.GetComponent<Image>().sprite = firePicture[GomiPicture];
                     break;
                 case NOFIRE:
@@ -131,7 +131,7 @@ public class GomidasiManager : MonoBehaviour
                     Picture.GetComponent<Image>().sprite = noFirePicture[GomiPicture];
                     break;
                 case SHIGEN:
-                    GomiPicture = Random.Range(0, 5);
+                    GomiPicture = Random.Range(0, 6);
                     Picture.GetComponent<Image>().sprite = shigenPicture[GomiPicture];
                     break;
                 default:
