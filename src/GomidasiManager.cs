@@ -87,7 +87,7 @@ public class GomidasiManager : MonoBehaviour
     public void PushButtonFire(){
         // SelectButton blocks a second answer for the same item until Space shows the next one.
         if(SelectButton == false){
-            ButtonNo =0;
+            ButtonNo =FIRE;
             SelectButton = true;
             check();
         }
@@ -96,7 +96,7 @@ public class GomidasiManager : MonoBehaviour
     //非発火性物質ボタン用
     public void PushButtonNofire(){
         if(SelectButton == false){
-            ButtonNo =1;
+            ButtonNo =NOFIRE;
             SelectButton=true;
             check();
         }
@@ -105,7 +105,7 @@ public class GomidasiManager : MonoBehaviour
     //資源物
     public void PushButtonShigen(){
         if(SelectButton == false){
-            ButtonNo =2;
+            ButtonNo =SHIGEN;
             SelectButton=true;
             check();
         }
