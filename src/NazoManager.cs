@@ -127,8 +127,8 @@ public class NazoManager : MonoBehaviour
     private void ChangeButtonColor(int buttonNo){
         buttonColor[buttonNo] ++;
         Debug.Log(buttonColor[buttonNo]);
-        if(buttonColor[buttonNo] >4){
-            buttonColor[buttonNo] = 0;
+        if(buttonColor[buttonNo] >COLOR_GRAY){
+            buttonColor[buttonNo] = COLOR_RED;
         }
         buttonReg[buttonNo].GetComponent <Image>().sprite = buttonPicture[buttonColor[buttonNo]];
         // The curtain opens only once, for blue, yellow, gray. doesHavePas stops the message from
